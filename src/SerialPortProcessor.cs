@@ -1,0 +1,219 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using System.IO.Ports;
+using System.Windows.Forms;
+
+namespace PELVIRIX
+{
+    /// <summary>
+    /// Wraps one serial port. The receive flags are static, so every instance shares them and they
+    /// carry over between update runs.
+    /// </summary>
+    internal class SerialPortProcessor
+    {
+        public string PortName { get; set; }
+        public int BaudRate { get; set; }
+        public Parity Parity { get; set; }
+        public int DataBits { get; set; }
+        public StopBits StopBits { get; set; }
+
+        System.IO.Ports.SerialPort myPort = null;
+        System.Threading.Thread receiveThread = null;
+
+        public const int SOH = 0x01;
+        public const int EOT = 0x04;
+        public const int ACK = 0x06;
+        public const int NAK = 0x15;
+        public const int EM = 0x19;
+        /// <summary>
+        /// ReceiveData sets each flag and the matching Check method clears it, so each reception is
+        /// reported once.
+        /// </summary>
+        static int recv_ack = 0;
+        static int recv_nak = 0;
+        static int recv_em = 0;
+        static int recv_success = 0;
+        static int ack_count = 0;
+        static int nak_count = 0;
+
+        public SerialPortProcessor()
+        {
+        }
+
+        public bool CheckRecvAck()
+        {
+            if (recv_ack == 1)
+            {
+                recv_ack = 0;
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        public bool CheckRecvNak()
+        {
+            if (recv_nak == 1)
+            {
+                recv_nak = 0;
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        public bool CheckRecvSuccess()
+        {
+            if (recv_success == 1)
+            {
+                recv_success = 0;
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        public bool CheckRecvEm()
+        {
+            if (recv_em == 1)
+            {
+                recv_em = 0;
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        public void Start()
+        {
+            this.myPort = new System.IO.Ports.SerialPort(this.PortName, this.BaudRate, this.Parity, this.DataBits, this.StopBits);
+            myPort.Open();
+            // The receive thread runs ReceiveData once, and that returns after the first non-empty
+            // read or when the port closes.
+            receiveThread = new Thread(new ParameterizedThreadStart(ReceiveWork));
+            receiveThread.Start(this);
+        }
+
+        public static void ReceiveWork(object target)
+        {
+            var p = target as SerialPortProcessor;
+            p.ReceiveData();
+        }
+
+        /*--------------------------------*/
+        // Send data.
+        /*--------------------------------*/
+        public void WriteData(byte[] buffer)
+        {
+            myPort.Write(buffer, 0, buffer.Length);
+        }
+
+        public void SendEsc()
+        {
+            byte[] buffer = new byte[1];
+            // ESC starts the transfer; the form then waits for NAK.
+            buffer[0] = 0x1b;
+            myPort.Write(buffer, 0, buffer.Length);
+        }
+
+        public void SendEot()
+        {
+            byte[] buffer = new byte[1];
+            buffer[0] = 0x04;
+            myPort.Write(buffer, 0, buffer.Length);
+        }
+
+
+        // event handler.
+        public delegate void DataReceivedHandler(byte[] data);
+        public event DataReceivedHandler DataReceived;
+
+        /// <summary>
+        /// Called from the receive thread and from the wait loops. It polls until bytes arrive or
+        /// the port closes. Only the first byte is checked for ACK, NAK or EM; any other chunk is
+        /// searched for "SUCCESS".
+        /// </summary>
+        public void ReceiveData()
+        {
+            if (this.myPort == null)
+                return;
+
+            do
+            {
+                try
+                {
+                    int count = myPort.BytesToRead;
+                    byte[] recv_buff = new byte[count];
+                    int len = 0;
+                    while (len < count)
+                    {
+                        int l = myPort.Read(recv_buff, len, count - len);
+                        len = len + l;
+                    }
+
+                    if (count > 0)
+                    {
+                        if (recv_buff[0] == 0x06)
+                        {
+                            recv_ack = 1;
+                            ack_count++;
+                            break;
+                        }
+                        if (recv_buff[0] == 0x15)
+                        {
+                            recv_nak = 1;
+                            nak_count++;
+                            break;
+                        }
+                        if (recv_buff[0] == 0x19)
+                        {
+                            recv_em = 1;
+                            nak_count++;
+                            break;
+                        }
+
+                        string str = System.Text.Encoding.ASCII.GetString(recv_buff);
+                        int index = str.IndexOf("SUCCESS");
+                        if (index != -1)
+                        {
+                            recv_success = 1;
+                        }
+
+                        break;
+                    }
+                }
+                catch (System.InvalidOperationException)
+                {
+                }
+                catch (System.UnauthorizedAccessException)
+                {
+                    MessageBox.Show("Check the COM port connection." + System.Environment.NewLine
+                        + "Please press the Cancel button and stop processing.");
+                    this.myPort.Close();
+                }
+            } while ((myPort.IsOpen));
+        }
+
+
+        public void Close()
+        {
+            if (this.receiveThread != null && this.myPort != null)
+            {
+                // Closing first lets the ReceiveData loop see IsOpen as false and end, so the Join
+                // can complete.
+                this.myPort.Close();
+                this.receiveThread.Join();
+            }
+        }
+    }
+}
