@@ -625,7 +625,7 @@ namespace PELVIRIX
 
         /// <summary>
         /// Reads the whole file, checks the product tag at a fixed offset, then shows version,
-        /// revision and checksum. Files shorter than 500340 bytes throw on indexing and end in the
+        /// revision and checksum. Files shorter than 500343 bytes throw on indexing and end in the
         /// catch below.
         /// </summary>
         private void Set_VerRev()
@@ -648,7 +648,7 @@ namespace PELVIRIX
                 }
                 fs.Dispose();
 
-                byte[] bytes_f = new byte[9];
+                byte[] bytes_f = new byte[12];
                 string str_f = "";
 
                 // The tag bytes are decoded as Shift JIS and compared as a string.
@@ -661,6 +661,9 @@ namespace PELVIRIX
                 bytes_f[6] = bytes[500337];
                 bytes_f[7] = bytes[500338];
                 bytes_f[8] = bytes[500339];
+                bytes_f[9] = bytes[500340];
+                bytes_f[10] = bytes[500341];
+                bytes_f[11] = bytes[500342];
                 str_f = System.Text.Encoding.GetEncoding("shift_jis").GetString(bytes_f);
                 if ((str_f) != "GARDANO-IRDU")
                 {

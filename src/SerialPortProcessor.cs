@@ -99,7 +99,7 @@ namespace PELVIRIX
             this.myPort = new System.IO.Ports.SerialPort(this.PortName, this.BaudRate, this.Parity, this.DataBits, this.StopBits);
             myPort.Open();
             // The receive thread runs ReceiveData once, and that returns after the first non-empty
-            // read or when the port closes.
+            // read, when an ACK or NAK is already set, or when the port closes.
             receiveThread = new Thread(new ParameterizedThreadStart(ReceiveWork));
             receiveThread.Start(this);
         }
@@ -139,9 +139,9 @@ namespace PELVIRIX
         public event DataReceivedHandler DataReceived;
 
         /// <summary>
-        /// Called from the receive thread and from the wait loops. It polls until bytes arrive or
-        /// the port closes. Only the first byte is checked for ACK, NAK or EM; any other chunk is
-        /// searched for "SUCCESS".
+        /// Called from the receive thread and from the wait loops. It polls until bytes arrive, an
+        /// ACK or NAK that the wait loops look for is already set, or the port closes. Only the
+        /// first byte is checked for ACK, NAK or EM; any other chunk is searched for "SUCCESS".
         /// </summary>
         public void ReceiveData()
         {
@@ -152,13 +152,20 @@ namespace PELVIRIX
             {
                 try
                 {
-                    int count = myPort.BytesToRead;
-                    byte[] recv_buff = new byte[count];
-                    int len = 0;
-                    while (len < count)
+                    int count;
+                    byte[] recv_buff;
+                    // The receive thread and a wait loop count and read one at a time, so neither
+                    // waits in Read for bytes that the other has taken.
+                    lock (this.myPort)
                     {
-                        int l = myPort.Read(recv_buff, len, count - len);
-                        len = len + l;
+                        count = myPort.BytesToRead;
+                        recv_buff = new byte[count];
+                        int len = 0;
+                        while (len < count)
+                        {
+                            int l = myPort.Read(recv_buff, len, count - len);
+                            len = len + l;
+                        }
                     }
 
                     if (count > 0)
@@ -195,13 +202,16 @@ namespace PELVIRIX
                 catch (System.InvalidOperationException)
                 {
                 }
+                catch (System.IO.IOException)
+                {
+                }
                 catch (System.UnauthorizedAccessException)
                 {
                     MessageBox.Show("Check the COM port connection." + System.Environment.NewLine
                         + "Please press the Cancel button and stop processing.");
                     this.myPort.Close();
                 }
-            } while ((myPort.IsOpen));
+            } while ((myPort.IsOpen) && recv_ack == 0 && recv_nak == 0);
         }
 
 

@@ -1,0 +1,160 @@
+using System.IO;
+using System.IO.Ports;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace PELVIRIX.Tests
+{
+    public class UpdateTests
+    {
+        const string Image = "/tmp/pelvirix-device-image.bin";
+
+        /// <summary>Drops the file on the path box and picks the stand-in's port from the port box.</summary>
+        static void Pick(Harness h, string firmware)
+        {
+            h.Drop(firmware);
+            h.Click("cbxComPort");
+            Harness.WaitUntil(() => h.Get(() => h.Control<ComboBox>("cbxComPort").Items.Contains(VirtualLine.Port)), 10, "the port box does not list " + VirtualLine.Port);
+            h.Do(() => h.Control<ComboBox>("cbxComPort").SelectedItem = VirtualLine.Port);
+        }
+
+        static void AssertIdle(Harness h)
+        {
+            Harness.WaitUntil(() => h.Get(() => h.Control<Button>("button_update").Enabled), 30, "Update Start stayed disabled");
+            Assert.True(h.Get(() => h.Control<Button>("button_select").Enabled));
+            Assert.True(h.Get(() => h.Control<ComboBox>("cbxComPort").Enabled));
+            Assert.Equal("Close", h.Get(() => h.Control<Button>("button_close").Text));
+        }
+
+        [Fact]
+        public void Update_SendsTheFileToTheDevice()
+        {
+            File.Delete(Image);
+            string firmware = Harness.WriteFirmware(500343);
+            using (VirtualLine.WithDevice(Image))
+            using (var h = new Harness())
+            {
+                Pick(h, firmware);
+                h.Click("button_update");
+                h.WaitMessage("Update completed.");
+                AssertIdle(h);
+                byte[] sent = File.ReadAllBytes(firmware);
+                byte[] padded = sent.Concat(Enumerable.Repeat((byte)0xFF, 128 - sent.Length % 128)).ToArray();
+                Assert.Equal(padded, File.ReadAllBytes(Image));
+            }
+        }
+
+        [Fact]
+        public void Cancel_StopsTheTransferBetweenBlocks()
+        {
+            File.Delete(Image);
+            string firmware = Harness.WriteFirmware(4000000);
+            using (VirtualLine.WithDevice(Image))
+            using (var h = new Harness())
+            {
+                Pick(h, firmware);
+                h.Click("button_update");
+                Harness.WaitUntil(() => h.Get(() => h.Control<ProgressBar>("progressBar_main").Value) > 0, 30, "no block was sent");
+                Assert.Equal("Cancel", h.Get(() => h.Control<Button>("button_close").Text));
+                h.Click("button_close");
+                h.WaitMessage("Update interrupted.");
+                Assert.Contains("Do you want to stop firmware update?", h.Messages);
+                AssertIdle(h);
+                Assert.False(File.Exists(Image));
+            }
+        }
+
+        [Fact]
+        public void UpdateStart_WithoutFileOrPresentPort_IsRefused()
+        {
+            using (var h = new Harness())
+            {
+                h.Do(() => h.Control<ComboBox>("cbxComPort").Text = "/dev/ttyUSB98");
+                h.Click("button_update");
+                h.WaitMessage("COM or File is not selected.");
+
+                h.Drop(Harness.WriteFirmware(500343));
+                h.Click("button_update");
+                h.WaitMessage("The COM port(/dev/ttyUSB98) is not properly connected.");
+                AssertIdle(h);
+            }
+        }
+
+        [Fact]
+        public void Update_DeviceRefusingAFrame_ShowsNoAck()
+        {
+            using (VirtualLine.WithDeviceEnd())
+            using (var received = VirtualLine.OpenDeviceEnd(FileAccess.Read))
+            using (var device = VirtualLine.OpenDeviceEnd(FileAccess.Write))
+            using (var h = new Harness())
+            {
+                Pick(h, Harness.WriteFirmware(500343));
+                h.Click("button_update");
+                Assert.Equal(0x1B, received.ReadByte());
+                Send(device, "\x15");
+                Assert.Equal(SerialPortProcessor.SOH, received.ReadByte());
+                Send(device, "\x15");
+                h.WaitMessage("ERROR NO RECV ACK");
+                AssertIdle(h);
+            }
+        }
+
+        [Fact]
+        public void ReceiveData_SetsEachFlagFromWhatArrives_AndEachCheckReportsOnce()
+        {
+            using (VirtualLine.WithDeviceEnd())
+            using (var device = VirtualLine.OpenDeviceEnd(FileAccess.Write))
+            {
+                var port = new SerialPortProcessor { PortName = VirtualLine.Port, BaudRate = 460800, DataBits = 8, Parity = Parity.None, StopBits = StopBits.One };
+                port.CheckRecvAck();
+                port.CheckRecvNak();
+                port.CheckRecvEm();
+                port.CheckRecvSuccess();
+                port.Start();
+                try
+                {
+                    // The receive thread or this ReceiveData takes the ACK; either way the call ends.
+                    Send(device, "\x06");
+                    port.ReceiveData();
+                    Assert.True(port.CheckRecvAck());
+                    Assert.False(port.CheckRecvAck());
+
+                    Send(device, "\x15");
+                    port.ReceiveData();
+                    Assert.True(port.CheckRecvNak());
+                    Assert.False(port.CheckRecvNak());
+
+                    Send(device, "\x19");
+                    port.ReceiveData();
+                    Assert.True(port.CheckRecvEm());
+                    Assert.False(port.CheckRecvEm());
+
+                    Send(device, "FW SUCCESS\r\n");
+                    port.ReceiveData();
+                    Assert.True(port.CheckRecvSuccess());
+                    Assert.False(port.CheckRecvSuccess());
+
+                    // ACK or NAK past the first byte sets nothing.
+                    Send(device, "x\x06\x15");
+                    port.ReceiveData();
+                    Assert.False(port.CheckRecvAck());
+                    Assert.False(port.CheckRecvNak());
+                    Assert.False(port.CheckRecvSuccess());
+                }
+                finally
+                {
+                    port.Close();
+                }
+            }
+        }
+
+        static void Send(FileStream device, string text)
+        {
+            byte[] bytes = Encoding.ASCII.GetBytes(text);
+            device.Write(bytes, 0, bytes.Length);
+            device.Flush();
+        }
+    }
+}
