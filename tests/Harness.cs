@@ -60,7 +60,16 @@ namespace PELVIRIX.Tests
 
         void AnswerMessageBoxes()
         {
-            foreach (Form box in Application.OpenForms.Cast<Form>().ToList())
+            Form[] boxes;
+            try
+            {
+                boxes = Application.OpenForms.Cast<Form>().ToArray();
+            }
+            catch (InvalidOperationException)
+            {
+                return; // a box was opening on the worker thread; the next tick sees it
+            }
+            foreach (Form box in boxes)
             {
                 if (box.GetType().Name != "MessageBoxForm" || this.answered.Contains(box))
                     continue;

@@ -115,10 +115,9 @@ namespace PELVIRIX.Tests
                 port.Start();
                 try
                 {
-                    // The receive thread or this ReceiveData takes the ACK; either way the call ends.
+                    // The receive thread takes the first chunk and ends; the calls below read alone.
                     Send(device, "\x06");
-                    port.ReceiveData();
-                    Assert.True(port.CheckRecvAck());
+                    Harness.WaitUntil(() => port.CheckRecvAck(), 10, "no ACK reported");
                     Assert.False(port.CheckRecvAck());
 
                     Send(device, "\x15");
