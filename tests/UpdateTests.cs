@@ -1,6 +1,8 @@
+using System;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -63,6 +65,11 @@ namespace PELVIRIX.Tests
                 Assert.Contains("Do you want to stop firmware update?", h.Messages);
                 AssertIdle(h);
                 Assert.False(File.Exists(Image));
+
+                // Opening the port list after a run releases the port and lists the ports again.
+                var box = h.Control<ComboBox>("cbxComPort");
+                h.Do(() => typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty }));
+                Assert.Contains(VirtualLine.Port, h.Get(() => box.Items.Cast<string>().ToArray()));
             }
         }
 
