@@ -1,10 +1,10 @@
 #!/usr/bin/env python3
-"""Stand-in for the device: the receiving end of the firmware update, run by socat on the other
-end of the virtual serial line (stubs/line). It reads what the tool writes on standard input and
-answers on standard output. ESC starts a new transfer and is answered with NAK; each 132-byte
-frame (SOH, block number, 255 minus it, 128 data bytes, 8-bit sum of the data) is answered with
-ACK when all of it is right and with NAK when not; EOT is answered with ACK and writes the image
-received so far to the file named on the command line."""
+"""Stand-in for the device: the receiving end of the firmware update, run by socat on the other end
+of the virtual serial line (stubs/start, and the tests). It reads what the tool writes on standard
+input and answers on standard output. ESC starts a new transfer and is answered with NAK; each
+132-byte frame (SOH, block number, 255 minus it, 128 data bytes, 8-bit sum of the data) is answered
+with ACK when all of it is right and with NAK when not; EOT is answered with ACK and writes the
+image received so far to the file named on the command line."""
 import os
 import sys
 
