@@ -127,20 +127,19 @@ namespace PELVIRIX.Tests
                     Harness.WaitUntil(() => port.CheckRecvAck(), 10, "no ACK reported");
                     Assert.False(port.CheckRecvAck());
 
-                    Send(device, "\x15");
-                    port.ReceiveData();
-                    Assert.True(port.CheckRecvNak());
-                    Assert.False(port.CheckRecvNak());
-
-                    Send(device, "\x19");
-                    port.ReceiveData();
-                    Assert.True(port.CheckRecvEm());
-                    Assert.False(port.CheckRecvEm());
-
-                    Send(device, "FW SUCCESS\r\n");
-                    port.ReceiveData();
-                    Assert.True(port.CheckRecvSuccess());
-                    Assert.False(port.CheckRecvSuccess());
+                    var rules = new (string Chunk, Func<bool> Check)[]
+                    {
+                        ("\x15", port.CheckRecvNak),
+                        ("\x19", port.CheckRecvEm),
+                        ("FW SUCCESS\r\n", port.CheckRecvSuccess),
+                    };
+                    foreach (var rule in rules)
+                    {
+                        Send(device, rule.Chunk);
+                        port.ReceiveData();
+                        Assert.True(rule.Check(), "not reported: " + rule.Chunk);
+                        Assert.False(rule.Check(), "reported twice: " + rule.Chunk);
+                    }
 
                     // ACK or NAK past the first byte sets nothing.
                     Send(device, "x\x06\x15");
