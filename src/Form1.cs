@@ -97,7 +97,8 @@ namespace PELVIRIX
             {
                 this.filename = fd.FileName;
                 this.textBox1.Text = fd.FileName;
-                // Set_VerRev checks the product tag and clears the path again on a mismatch.
+                // Set_VerRev checks the product tag and clears the path again on a mismatch or an
+                // unreadable file.
                 this.Set_VerRev();
             }
         }
@@ -137,6 +138,12 @@ namespace PELVIRIX
             try
             {
                 this.label_state.Text = "In preparing for update...";
+                // Releases the previous run's port first, as the port-list refresh does, so the
+                // same port can be opened again.
+                if (this.serial_start == 1)
+                {
+                    this.clsSerial.Close();
+                }
                 this.clsSerial = new SerialPortProcessor();
                 this.clsSerial.PortName = this.cbxComPort.Text;
                 // 460800 baud, 8 data bits, no parity, one stop bit; these must match the device's
@@ -288,6 +295,7 @@ namespace PELVIRIX
                 this.clsSerial.ReceiveData();
                 Thread.Sleep(1);
                 success_flag = this.clsSerial.CheckRecvSuccess();
+                cnt++;
             }
 
             return success_flag;
@@ -589,6 +597,12 @@ namespace PELVIRIX
             this.button_close.Text = "Close";
             this.label_state.Text = "";
 
+            // An exception in the worker, such as a file that cannot be opened or a port that
+            // is gone, ends the run here; show it.
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message, "", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+            }
         }
 
         private void cbxComPort_Click(object sender, EventArgs e)
@@ -707,7 +721,7 @@ namespace PELVIRIX
             catch
             {
                 // Any read, offset or decode failure lands here; the version fields are hidden and
-                // the path is left in place.
+                // the path is cleared, as on a tag mismatch.
                 this.textBox_ver.Hide();
                 this.textBox_rev.Hide();
                 this.textBox_cs.Hide();
@@ -715,6 +729,7 @@ namespace PELVIRIX
                 this.label_rev.Hide();
                 this.label_cs.Hide();
                 MessageBox.Show("The selected file is incorrect");
+                this.textBox1.ResetText();
             }
         }
 

@@ -28,8 +28,8 @@ namespace PELVIRIX
         public const int NAK = 0x15;
         public const int EM = 0x19;
         /// <summary>
-        /// ReceiveData sets each flag and the matching Check method clears it, so each reception is
-        /// reported once.
+        /// ReceiveData sets each flag and the matching Check method takes and clears it in one step,
+        /// so each reception is reported once.
         /// </summary>
         static int recv_ack = 0;
         static int recv_nak = 0;
@@ -37,6 +37,8 @@ namespace PELVIRIX
         static int recv_success = 0;
         static int ack_count = 0;
         static int nak_count = 0;
+        // The end of the last text chunk, so that a word split across two reads is still found.
+        static string recv_text = "";
 
         public SerialPortProcessor()
         {
@@ -44,9 +46,8 @@ namespace PELVIRIX
 
         public bool CheckRecvAck()
         {
-            if (recv_ack == 1)
+            if (Interlocked.Exchange(ref recv_ack, 0) == 1)
             {
-                recv_ack = 0;
                 return true;
             }
             else
@@ -57,9 +58,8 @@ namespace PELVIRIX
 
         public bool CheckRecvNak()
         {
-            if (recv_nak == 1)
+            if (Interlocked.Exchange(ref recv_nak, 0) == 1)
             {
-                recv_nak = 0;
                 return true;
             }
             else
@@ -70,9 +70,8 @@ namespace PELVIRIX
 
         public bool CheckRecvSuccess()
         {
-            if (recv_success == 1)
+            if (Interlocked.Exchange(ref recv_success, 0) == 1)
             {
-                recv_success = 0;
                 return true;
             }
             else
@@ -83,9 +82,8 @@ namespace PELVIRIX
 
         public bool CheckRecvEm()
         {
-            if (recv_em == 1)
+            if (Interlocked.Exchange(ref recv_em, 0) == 1)
             {
-                recv_em = 0;
                 return true;
             }
             else
@@ -141,7 +139,8 @@ namespace PELVIRIX
         /// <summary>
         /// Called from the receive thread and from the wait loops. It polls until bytes arrive, an
         /// ACK or NAK that the wait loops look for is already set, or the port closes. Only the
-        /// first byte is checked for ACK, NAK or EM; any other chunk is searched for "SUCCESS".
+        /// first byte is checked for ACK, NAK or EM; any other chunk is searched for "SUCCESS",
+        /// together with the end of the chunk before it.
         /// </summary>
         public void ReceiveData()
         {
@@ -189,11 +188,13 @@ namespace PELVIRIX
                             break;
                         }
 
-                        string str = System.Text.Encoding.ASCII.GetString(recv_buff);
+                        string str = recv_text + System.Text.Encoding.ASCII.GetString(recv_buff);
                         int index = str.IndexOf("SUCCESS");
+                        recv_text = str.Substring(System.Math.Max(0, str.Length - 6));
                         if (index != -1)
                         {
                             recv_success = 1;
+                            recv_text = "";
                         }
 
                         break;

@@ -64,6 +64,7 @@ namespace PELVIRIX.Tests
 
                 h.Drop(Harness.WriteFirmware(500342));
                 h.WaitMessage("The selected file is incorrect");
+                Assert.Equal("", h.Get(() => h.Control<TextBox>("textBox1").Text));
                 Assert.False(h.Get(() => h.Control<TextBox>("textBox_ver").Visible));
             }
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
@@ -45,7 +46,24 @@ namespace PELVIRIX.Tests
                 byte[] sent = File.ReadAllBytes(firmware);
                 byte[] padded = sent.Concat(Enumerable.Repeat((byte)0xFF, 128 - sent.Length % 128)).ToArray();
                 Assert.Equal(padded, File.ReadAllBytes(Image));
+
+                // A second update straight after the first opens the same port again.
+                File.Delete(Image);
+                h.Click("button_update");
+                Harness.WaitUntil(() => h.Messages.Count(m => m == "Update completed.") == 2, 60, "the second update did not complete; seen: " + string.Join(" | ", h.Messages));
+                Assert.Equal(padded, File.ReadAllBytes(Image));
+                Assert.Equal(1, OpenCount(VirtualLine.Port));
             }
+        }
+
+        /// <summary>How many times this process holds the port open, from /proc/self/fd.</summary>
+        static int OpenCount(string port)
+        {
+            string script = "ls -l /proc/" + Process.GetCurrentProcess().Id + "/fd | grep -c \"$(readlink -f " + port + ")$\"";
+            var ls = Process.Start(new ProcessStartInfo("sh", "-c '" + script + "'") { UseShellExecute = false, RedirectStandardOutput = true });
+            string count = ls.StandardOutput.ReadToEnd();
+            ls.WaitForExit();
+            return int.Parse(count.Trim());
         }
 
         [Fact]
@@ -105,6 +123,14 @@ namespace PELVIRIX.Tests
                 Send(device, "\x15");
                 h.WaitMessage("ERROR NO RECV ACK");
                 AssertIdle(h);
+
+                // A file that is gone by the time the update starts.
+                string gone = Harness.WriteFirmware(500343);
+                h.Drop(gone);
+                File.Delete(gone);
+                h.Click("button_update");
+                Harness.WaitUntil(() => h.Messages.Any(m => m.Contains(gone)), 30, "no failure shown; seen: " + string.Join(" | ", h.Messages));
+                AssertIdle(h);
             }
         }
 
@@ -140,6 +166,13 @@ namespace PELVIRIX.Tests
                         Assert.True(rule.Check(), "not reported: " + rule.Chunk);
                         Assert.False(rule.Check(), "reported twice: " + rule.Chunk);
                     }
+
+                    // A word split across two reads is still found.
+                    Send(device, "FW SUC");
+                    port.ReceiveData();
+                    Send(device, "CESS\r\n");
+                    port.ReceiveData();
+                    Assert.True(port.CheckRecvSuccess(), "not reported: SUCCESS in two reads");
 
                     // ACK or NAK past the first byte sets nothing.
                     Send(device, "x\x06\x15");
