@@ -127,7 +127,7 @@ namespace PELVIRIX
         public void SendEot()
         {
             byte[] buffer = new byte[1];
-            buffer[0] = 0x04;
+            buffer[0] = EOT;
             myPort.Write(buffer, 0, buffer.Length);
         }
 
@@ -169,19 +169,19 @@ namespace PELVIRIX
 
                     if (count > 0)
                     {
-                        if (recv_buff[0] == 0x06)
+                        if (recv_buff[0] == ACK)
                         {
                             recv_ack = 1;
                             ack_count++;
                             break;
                         }
-                        if (recv_buff[0] == 0x15)
+                        if (recv_buff[0] == NAK)
                         {
                             recv_nak = 1;
                             nak_count++;
                             break;
                         }
-                        if (recv_buff[0] == 0x19)
+                        if (recv_buff[0] == EM)
                         {
                             recv_em = 1;
                             nak_count++;
