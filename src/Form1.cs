@@ -70,8 +70,6 @@ namespace PELVIRIX
 
         private void button_select_Click(object sender, EventArgs e)
         {
-            string dir = System.IO.Directory.GetCurrentDirectory();
-
             textBox_ver.Text = "";
             textBox_rev.Text = "";
             textBox1.Text = "";
@@ -375,8 +373,6 @@ namespace PELVIRIX
 
             int sent_size = 0;      // [byte]
 
-            bool ret_code = false;
-
             // File Load.
             backgroundWorker1.ReportProgress(1);
             // FileStream.Read may return fewer bytes than asked, so the offset advances by what
@@ -404,7 +400,7 @@ namespace PELVIRIX
             if (this.WaitNak() == false)
             {
                 MessageBox.Show("ERROR NO RECV NAK", "", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-                return ret_code;
+                return false;
             }
 
             backgroundWorker1.ReportProgress(1);
@@ -456,7 +452,7 @@ namespace PELVIRIX
                 if (this.WaitAck() == false)
                 {
                     MessageBox.Show("ERROR NO RECV ACK", "", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-                    return ret_code;
+                    return false;
                 }
 
                 block_num++;
@@ -472,7 +468,7 @@ namespace PELVIRIX
             {
                 MessageBox.Show("ERROR NO RECV ACK" + System.Environment.NewLine
                     + "Turn off the GARDANO-IRDU and start again from the beginning.", "", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-                return ret_code;
+                return false;
             }
 
             // Set before the report so that ProgressChanged shows the completion text.
@@ -486,11 +482,9 @@ namespace PELVIRIX
 
         private bool checkInputValue()
         {
-            bool ret_val = false;
-
             if (this.cbxComPort.Text == "" || this.textBox1.Text == "")
             {
-                return ret_val;
+                return false;
             }
 
             return true;
@@ -679,7 +673,7 @@ namespace PELVIRIX
                 bytes_f[10] = bytes[500341];
                 bytes_f[11] = bytes[500342];
                 str_f = System.Text.Encoding.GetEncoding("shift_jis").GetString(bytes_f);
-                if ((str_f) != "GARDANO-IRDU")
+                if (str_f != "GARDANO-IRDU")
                 {
                     this.textBox_ver.Hide();
                     this.textBox_rev.Hide();
